@@ -70,7 +70,7 @@ namespace EyeMoT_GameViewer
             {
                 string _path = @"log";
                 DirectoryUtils.SafeCreateDirectory(_path);
-                using (FileStream stream = new FileStream(@"log/" + fileName, FileMode.Create, FileAccess.Write))
+                using (FileStream stream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
                 {
                     BmpBitmapEncoder encoder = new BmpBitmapEncoder();
                     encoder.Frames.Add(BitmapFrame.Create(bitmap));

@@ -39,10 +39,10 @@ namespace EyeMoT_GameViewer
             
             fixed(int* px= &CSV_DataXY[0, 0])
             {
-                for (int i = 0; i < DataCount; i++)
+                for (int i = 0; i <= DataCount; i++)
                 {
 
-                    if (i != 0 && Math.Sqrt((px[i * 2] - px[(i - 1) * 2]) * (px[i * 2] - px[(i - 1) * 2]) + (px[i * 2 + 1] - px[(i - 1) * 2 + 1]) * (px[i * 2 + 1] - px[(i - 1) * 2 + 1])) < radius)
+                    if (i != 0 && i != DataCount && Math.Sqrt((px[i * 2] - px[(i - 1) * 2]) * (px[i * 2] - px[(i - 1) * 2]) + (px[i * 2 + 1] - px[(i - 1) * 2 + 1]) * (px[i * 2 + 1] - px[(i - 1) * 2 + 1])) < radius)
                     {
 
                         if (sum == 0)
@@ -62,12 +62,12 @@ namespace EyeMoT_GameViewer
                         sum++;
                     }
 
-                    else
+                    else if (i != 0)
                     {
                         if (sum == 0)
                         {
-                            andpoint_before = px[i * 2];
-                            andpoint_now = px[i * 2 + 1];
+                            andpoint_before = px[(i - 1) * 2];
+                            andpoint_now = px[(i - 1) * 2 + 1];
                         }
                         else
                         {
@@ -75,7 +75,7 @@ namespace EyeMoT_GameViewer
                             andpoint_now /= sum;
                         }
 
-                        if (i != 0)
+                        if (num != 0)
                         {
 
                             drawContext.DrawLine(new System.Windows.Media.Pen(System.Windows.Media.Brushes.Black, 2), new System.Windows.Point(andpoint_x_before, Resolution[1] - andpoint_y_before), new System.Windows.Point(andpoint_before, Resolution[1] - andpoint_now));

@@ -96,7 +96,7 @@ namespace EyeMoT_LogViewer_WPF
             WriteableBitmap bitmap = new WriteableBitmap(gazeplot.gazeplot_bitmap);
             if (Path.GetExtension(dialog.FileName).ToLower() == ".bmp")
             {
-                fileIO.SaveasImage_bmp(bitmap, Path.GetFileName(dialog.FileName));
+                fileIO.SaveasImage_bmp(bitmap, dialog.FileName);
             }
             else
             {
