@@ -27,11 +27,11 @@ namespace EyeMoT_GameViewer
         {
             int num = 0;
             int radius_increase = 10;
-            int andpoint_before = 0;
-            int andpoint_now = 0;
-            int andpoint_x_before = 0;
-            int andpoint_y_before = 0;
-            int sum = 0;
+            int point_x = 0;
+            int point_y = 0;
+            int point_x_before = 0;
+            int point_y_before = 0;
+            int sample_count = 0;
 
             gazeplot_bitmap = bitmap_before;
             Brush brush_ellipse = new SolidColorBrush(System.Windows.Media.Color.FromArgb(255, 0, 200, 255));
@@ -45,51 +45,51 @@ namespace EyeMoT_GameViewer
                     if (i != 0 && i != DataCount && Math.Sqrt((px[i * 2] - px[(i - 1) * 2]) * (px[i * 2] - px[(i - 1) * 2]) + (px[i * 2 + 1] - px[(i - 1) * 2 + 1]) * (px[i * 2 + 1] - px[(i - 1) * 2 + 1])) < radius)
                     {
 
-                        if (sum == 0)
+                        if (sample_count == 0)
                         {
-                            andpoint_before += px[(i - 1) * 2];
-                            andpoint_now += px[(i - 1) * 2 + 1];
-                            andpoint_before += px[i * 2];
-                            andpoint_now += px[i * 2 + 1];
-                            sum++;
+                            point_x += px[(i - 1) * 2];
+                            point_y += px[(i - 1) * 2 + 1];
+                            point_x += px[i * 2];
+                            point_y += px[i * 2 + 1];
+                            sample_count++;
                         }
                         else
                         {
-                            andpoint_before += px[i * 2];
-                            andpoint_now += px[i * 2 + 1];
+                            point_x += px[i * 2];
+                            point_y += px[i * 2 + 1];
                         }
                         radius_increase++;
-                        sum++;
+                        sample_count++;
                     }
 
                     else if (i != 0)
                     {
-                        if (sum == 0)
+                        if (sample_count == 0)
                         {
-                            andpoint_before = px[(i - 1) * 2];
-                            andpoint_now = px[(i - 1) * 2 + 1];
+                            point_x = px[(i - 1) * 2];
+                            point_y = px[(i - 1) * 2 + 1];
                         }
                         else
                         {
-                            andpoint_before /= sum;
-                            andpoint_now /= sum;
+                            point_x /= sample_count;
+                            point_y /= sample_count;
                         }
 
                         if (num != 0)
                         {
 
-                            drawContext.DrawLine(new System.Windows.Media.Pen(System.Windows.Media.Brushes.Black, 2), new System.Windows.Point(andpoint_x_before, Resolution[1] - andpoint_y_before), new System.Windows.Point(andpoint_before, Resolution[1] - andpoint_now));
+                            drawContext.DrawLine(new System.Windows.Media.Pen(System.Windows.Media.Brushes.Black, 2), new System.Windows.Point(point_x_before, Resolution[1] - point_y_before), new System.Windows.Point(point_x, Resolution[1] - point_y));
                         }
-                        drawContext.DrawEllipse(brush_ellipse, new System.Windows.Media.Pen(System.Windows.Media.Brushes.Black, 2), new System.Windows.Point(andpoint_before, Resolution[1] - andpoint_now), radius_increase + 3, radius_increase + 3);
-                        drawContext.DrawText(new FormattedText(num.ToString(), CultureInfo.GetCultureInfo("en-us"), FlowDirection.LeftToRight, new Typeface("Verdana"), font_size, Brushes.Black), new System.Windows.Point(andpoint_before - font_size/2* ((num.ToString().Length)-.3), Resolution[1] - andpoint_now - font_size/2));
+                        drawContext.DrawEllipse(brush_ellipse, new System.Windows.Media.Pen(System.Windows.Media.Brushes.Black, 2), new System.Windows.Point(point_x, Resolution[1] - point_y), radius_increase + 3, radius_increase + 3);
+                        drawContext.DrawText(new FormattedText(num.ToString(), CultureInfo.GetCultureInfo("en-us"), FlowDirection.LeftToRight, new Typeface("Verdana"), font_size, Brushes.Black), new System.Windows.Point(point_x - font_size/2* ((num.ToString().Length)-.3), Resolution[1] - point_y - font_size/2));
 
                         radius_increase = 10;
                         num++;
-                        sum = 0;
-                        andpoint_x_before = andpoint_before;
-                        andpoint_y_before = andpoint_now;
-                        andpoint_before = 0;
-                        andpoint_now = 0;
+                        sample_count = 0;
+                        point_x_before = point_x;
+                        point_y_before = point_y;
+                        point_x = 0;
+                        point_y = 0;
                     }
                 }
             }
