@@ -17,8 +17,7 @@ namespace EyeMoT_GameViewer
             {
                 while (sr.EndOfStream != true)
                 {
-                    string strings = sr.ReadLine();
-                    data_set.Add(strings);
+                    data_set.Add(sr.ReadLine());
                 }
             }
             st.Close();
